@@ -43,7 +43,7 @@ namespace Utilities.Example
                 DataListUtil.SetDataListTextBoxText(item, "txtDate", fields[0]);
                 DataListUtil.SetDataListTextBoxText(item, "txtQty", fields[1]);
                 DataListUtil.SetDataListTextBoxText(item, "txtPrice", fields[2]);
-                DataListUtil.SetDataListCheckBox(item, "chkPaid", fields.Length > 3 && fields[3].Trim() == "yes");
+                DataListUtil.SetDataListCheckBox(item, "chkPaid", fields[3].Trim() == "yes");
             }
             // The postback: format the entries, work out each amount and the total.
             decimal total = 0;
@@ -77,7 +77,7 @@ namespace Utilities.Example
             form.ItemTemplate = new CompiledTemplateBuilder(delegate(Control row) { row.Controls.Add(new Label { ID = "lblCustomer" }); });
             form.DataSource = new string[] { "" };
             form.DataBind();
-            FormViewUtil.SetControlText(form, "lblCustomer", args.Length > 0 ? args[0] : "");
+            FormViewUtil.SetControlText(form, "lblCustomer", args[0]);
             Console.WriteLine("Customer: " + ((Label)FormViewUtil.FindControl(form, "lblCustomer")).Text);
         }
     }
