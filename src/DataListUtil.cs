@@ -101,8 +101,14 @@ namespace Utilities.ControlUtils
                 {
                     // Empty text is left empty. Other text is rewritten with a two-digit year,
                     // e.g. "2024-03-05" becomes "05-Mar-24", and that string must parse again on
-                    // the next postback.
-                    if (Txt.Text != "") Txt.Text = Convert.ToDateTime(Txt.Text).ToString("dd-MMM-yy");
+                    // the next postback, so a year that two digits would put in another century
+                    // keeps all four, e.g. "05-Mar-1925".
+                    if (Txt.Text != "")
+                    {
+                        DateTime date = Convert.ToDateTime(Txt.Text);
+                        bool twoDigits = System.Globalization.DateTimeFormatInfo.CurrentInfo.Calendar.ToFourDigitYear(date.Year % 100) == date.Year;
+                        Txt.Text = date.ToString(twoDigits ? "dd-MMM-yy" : "dd-MMM-yyyy");
+                    }
                 }
             }
             catch

@@ -94,6 +94,9 @@ namespace Utilities.Tests
             DataListUtil.FormatDataListTextBoxDate(item, "txt");
             Assert.Equal("05-Mar-24", DataListUtil.GetDataListCellText(item, "txt"));
             Assert.Equal(new DateTime(2024, 3, 5), DataListUtil.GetDataListTextBoxDate(item, "txt"));
+            DataListUtil.SetDataListTextBoxText(item, "txt", "1925-03-05");
+            DataListUtil.FormatDataListTextBoxDate(item, "txt");
+            Assert.Equal(new DateTime(1925, 3, 5), DataListUtil.GetDataListTextBoxDate(item, "txt"));
         }
 
         [Theory]
